@@ -81,7 +81,7 @@ namespace CpToLoc
             }
             deviceWasConnected = IsConnected;
             dD = new DeviceDetection();
-            dD.CreateHandle(new CreateParams());
+            dD.CreateHandle(new CreateParams() { Caption = Name });
             dD.onChange += new EventHandler(dD_onChange);
         }
 
@@ -101,7 +101,7 @@ namespace CpToLoc
             Process thisProc = Process.GetCurrentProcess();
             deviceWasConnected = IsConnected;
             dD = new DeviceDetection();
-            dD.CreateHandle(new CreateParams());
+            dD.CreateHandle(new CreateParams() { Caption = Name });
             dD.onChange += new EventHandler(dD_onChange);
         }
 
