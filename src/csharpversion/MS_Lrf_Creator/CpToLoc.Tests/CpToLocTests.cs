@@ -46,7 +46,7 @@ namespace CpToLoc.Tests
         }
 
         [Fact]
-        public void AddBook()
+        public void AddAndDeleteBook()
         {
             string file = Path.GetTempFileName();
             string book = file + ".lrf";
@@ -54,6 +54,8 @@ namespace CpToLoc.Tests
             device.initialize(Path.GetTempPath());
             device.addBook(Path.GetFileName(book), file);
             Assert.True(File.Exists(book));
+            device.deleteBook(Path.GetFileName(book));
+            Assert.False(File.Exists(book));
         }
     }
 }

@@ -70,6 +70,7 @@ namespace CpToLoc
 
         public void deleteBook(string bookName)
         {
+            File.Delete(Path.Combine(destPath,bookName));
         }
 
         public void initialize()
