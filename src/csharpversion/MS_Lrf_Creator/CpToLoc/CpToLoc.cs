@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using IDevice;
-using System.Diagnostics;
 
 namespace CpToLoc
 {
@@ -99,7 +98,6 @@ namespace CpToLoc
         public void initialize(String settings)
         {
             destPath = settings;
-            Process thisProc = Process.GetCurrentProcess();
             deviceWasConnected = IsConnected;
             dD = new DeviceDetection();
             dD.CreateHandle(new CreateParams() { Caption = Name });
